@@ -1,0 +1,1 @@
+<%@ Application Inherits="SyncfusionMvcApplication90.MvcApplication" %>
