@@ -1,5 +1,5 @@
-// Stand-in for the Syncfusion.JavaScript library's server types, which no registry serves: the grid's
-// request as MVC binds it, and the in-memory filtering, sorting and paging that it asks for.
+// Stand-in for the Syncfusion.JavaScript library, which no registry serves: the grid's request and its
+// filtering, sorting and paging.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -40,21 +40,14 @@ namespace Syncfusion.JavaScript.DataSources
     {
         public IEnumerable Execute(IEnumerable dataSource, DataManager dm)
         {
-            var data = dataSource.Cast<object>();
-            if (dm.Where != null)
-            {
-                data = data.Where(o => dm.Where.All(w => Matches(o, w)));
-            }
-            IOrderedEnumerable<object> sorted = null;
-            foreach (var sort in dm.Sorted ?? new List<Sort>())
+            var data = dataSource.Cast<object>().Where(o => (dm.Where ?? new List<WhereFilter>()).All(w => Matches(o, w)));
+            // Stable sorts from the last entry to the first: the first entry leads.
+            foreach (var sort in Enumerable.Reverse(dm.Sorted ?? new List<Sort>()))
             {
                 Func<object, object> key = o => o.GetType().GetProperty(sort.Name).GetValue(o);
-                bool descending = sort.Direction == "descending";
-                sorted = sorted == null
-                    ? (descending ? data.OrderByDescending(key) : data.OrderBy(key))
-                    : (descending ? sorted.ThenByDescending(key) : sorted.ThenBy(key));
+                data = sort.Direction == "descending" ? data.OrderByDescending(key) : data.OrderBy(key);
             }
-            data = (sorted ?? data).Skip(dm.Skip);
+            data = data.Skip(dm.Skip);
             return (dm.Take > 0 ? data.Take(dm.Take) : data).ToList();
         }
 
@@ -64,14 +57,12 @@ namespace Syncfusion.JavaScript.DataSources
             {
                 return w.Condition == "or" ? w.Predicates.Any(p => Matches(o, p)) : w.Predicates.All(p => Matches(o, p));
             }
-            var property = o.GetType().GetProperty(w.Field);
-            var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-            var value = property.GetValue(o);
+            var value = o.GetType().GetProperty(w.Field).GetValue(o);
             var text = Convert.ToString(value, CultureInfo.InvariantCulture);
             var comparison = w.IgnoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
-            int c = type == typeof(string)
-                ? string.Compare((string)value, w.Value, comparison)
-                : Comparer<object>.Default.Compare(value, w.Value == null ? null : Convert.ChangeType(w.Value, type, CultureInfo.InvariantCulture));
+            int c = value == null || w.Value == null ? Comparer<object>.Default.Compare(value, w.Value)
+                : value is string ? string.Compare(text, w.Value, comparison)
+                : ((IComparable)value).CompareTo(Convert.ChangeType(w.Value, value.GetType(), CultureInfo.InvariantCulture));
             switch (w.Operator)
             {
                 case "equal": return c == 0;

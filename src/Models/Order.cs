@@ -4,9 +4,6 @@ using Microsoft.EntityFrameworkCore;
 
 namespace SyncfusionMvcApplication90.Models
 {
-    /// <summary>
-    /// A row of the Northwind "Orders" table.
-    /// </summary>
     public class Order
     {
         public int OrderID { get; set; }
@@ -22,9 +19,6 @@ namespace SyncfusionMvcApplication90.Models
         public string ShipCountry { get; set; }
     }
 
-    /// <summary>
-    /// An order as the grid edits it in the session list.
-    /// </summary>
     public class EditableOrder : Order
     {
         public bool Verified { get; set; }
