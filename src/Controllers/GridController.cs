@@ -28,7 +28,7 @@ namespace SyncfusionMvcApplication90.Controllers
             // Paging, sorting and filtering from the grid's request are applied in memory to the
             // session list.
             IEnumerable data = operation.Execute(OrderRepository.GetAllRecords().ToList<EditableOrder>(), dm);
-            return Json(new { result = data, count = db.Orders.ToList<Order>().Count }, JsonRequestBehavior.AllowGet);
+            return Json(new { result = data, count = OrderRepository.GetAllRecords().Count }, JsonRequestBehavior.AllowGet);
         }
         public ActionResult Insert(EditableOrder value)
         {
