@@ -21,7 +21,6 @@ namespace SyncfusionMvcApplication90.Controllers
             ViewBag.datasource = datasource;
             return View();
         }
-        private NORTHWNDEntities3 db = new NORTHWNDEntities3();
         public ActionResult DataSource(DataManager dm)
         {
             DataOperations operation = new DataOperations();
