@@ -26,7 +26,7 @@ namespace SyncfusionMvcApplication90.Controllers
             DataOperations operation = new DataOperations();
             // Paging, sorting and filtering from the grid's request are applied in memory to the
             // session list.
-            IEnumerable data = operation.Execute(OrderRepository.GetAllRecords().ToList<EditableOrder>(), dm);
+            IEnumerable data = operation.Execute(OrderRepository.GetAllRecords().ToList(), dm);
             return Json(new { result = data, count = OrderRepository.GetAllRecords().Count }, JsonRequestBehavior.AllowGet);
         }
         public ActionResult Insert(EditableOrder value)

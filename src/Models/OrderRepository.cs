@@ -33,7 +33,7 @@ namespace SyncfusionMvcApplication90.Models
                     ShipPostalCode = ord.ShipPostalCode,
                     ShipRegion = ord.ShipRegion,
                     ShipCountry = ord.ShipCountry
-                }).ToList<EditableOrder>();
+                }).ToList();
                 foreach (var order in RowsData)
                 {
                     Decimal? freight = order.Freight;
