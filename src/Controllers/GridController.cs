@@ -56,7 +56,6 @@ namespace SyncfusionMvcApplication90.Controllers
                 return new HttpStatusCodeResult(HttpStatusCode.BadRequest, errors);
             }
 
-            var updatedData = OrderRepository.GetAllRecords().Where(o => o.OrderID == value.OrderID).SingleOrDefault();
             // An OrderID with no match changes nothing, and the full list is still returned.
             OrderRepository.Update(value);
             return Json(OrderRepository.GetAllRecords(), JsonRequestBehavior.AllowGet);
