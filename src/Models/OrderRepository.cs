@@ -20,7 +20,7 @@ namespace SyncfusionMvcApplication90.Models
             // cached list, so edits made through it last for the session.
             if (HttpContext.Current.Session["Orders"] == null)
             {
-                NORTHWNDEntities3 Northwind = new NORTHWNDEntities3();
+                using (NORTHWNDEntities3 Northwind = new NORTHWNDEntities3())
                 HttpContext.Current.Session["Orders"] = RowsData = Northwind.Orders.Take(200).Select(ord => new EditableOrder {
                     OrderID = ord.OrderID,
                     OrderDate = ord.OrderDate,
